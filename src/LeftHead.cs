@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LeftHead : MonoBehaviour
+{
+    /// <summary>
+    /// Scoring runs on every head contact with Ground, while the star effect spawns only when
+    /// readyGame is set.
+    /// </summary>
+    void OnCollisionEnter2D(Collision2D col) { 
+        if (col.gameObject.tag == "Ground")
+        {
+            if (SingletonComponent<Controller>.Instance.readyGame)
+                Instantiate(SingletonComponent<Objects>.Instance.HeadStar, gameObject.GetComponent<Transform>().position, Quaternion.identity);
+            SingletonComponent<Controller>.Instance.RightScores();
+        }
+    }
+}

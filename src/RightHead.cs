@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class RightHead : MonoBehaviour
+{
+    void OnCollisionEnter2D(Collision2D col)
+    {
+        // Any head contact with Ground scores for the left player, and the star spawns only when
+        // readyGame is set.
+        if (col.gameObject.tag == "Ground")
+        {
+            if(SingletonComponent<Controller>.Instance.readyGame)
+                Instantiate(SingletonComponent<Objects>.Instance.HeadStar, gameObject.GetComponent<Transform>().position, Quaternion.identity);
+
+            SingletonComponent<Controller>.Instance.LeftScores();
+        }
+    }
+}
