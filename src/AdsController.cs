@@ -405,3 +405,8 @@ public class AdsController : MonoBehaviour
     }
 
 }
+
+public enum NativeAdTemplate
+{
+    Yellow, Blue
+}

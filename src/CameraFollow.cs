@@ -66,3 +66,8 @@ public class CameraFollow : SingletonComponent<CameraFollow> {
         }
     }
 }
+
+public enum CameraColor
+{
+	YELLOW, BLUE
+}

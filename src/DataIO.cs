@@ -84,3 +84,8 @@ public class DataIO  {
 		return PlayerPrefs.GetString(key);
 	}
 }
+
+public enum DataType
+{
+	Int, Str
+}

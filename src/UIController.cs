@@ -348,3 +348,8 @@ public class UIController : SingletonComponent<UIController>
 		yield return null;
 	}
 }
+
+public enum Player
+{
+	left, right, Null
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ApiCall : SingletonComponent<ApiCall>
+{
+	public void GetAdApi()
+	{
+	}
+}
