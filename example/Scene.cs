@@ -75,7 +75,7 @@ public static class Scene
 		camera.AddComponent<Camera> ();
 		CameraFollow follow = camera.AddComponent<CameraFollow> ();
 		follow.target = ground;
-		follow.offset = new Vector3 (0, 2, -10);
+		follow.offset = new Vector3 (0, 2, 0);
 	}
 
 	// Hidden, as the scene holds it: its parts wake at its first showing.

@@ -168,7 +168,9 @@ namespace UnityEngine
 
 		public void Stop ()
 		{
-			Console.WriteLine ("Sound stopped: " + clip?.name);
+			if (isPlaying) {
+				Console.WriteLine ("Sound stopped: " + clip?.name);
+			}
 			isPlaying = false;
 		}
 	}
