@@ -1,3 +1,6 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using UnityEngine;
 using Xunit;
 
@@ -24,5 +27,34 @@ public class AdTests
 			Host.Run (0.02f);
 		});
 		Assert.DoesNotContain ("Ad:", shown);
+	}
+
+	// A listener on loopback stands in for the ad API.
+	[Theory]
+	[InlineData ("3", "Ad: AppLovin interstitial")]
+	[InlineData ("three", "Ad: AdMob interstitial")]
+	public void AdApiAnswerSelectsTheInterstitialOrder (string answer, string firstAd)
+	{
+		TcpListener free = new TcpListener (IPAddress.Loopback, 0);
+		free.Start ();
+		string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+		free.Stop ();
+		using HttpListener api = new HttpListener ();
+		api.Prefixes.Add (url);
+		api.Start ();
+		api.BeginGetContext (request => {
+			HttpListenerResponse response = api.EndGetContext (request).Response;
+			response.OutputStream.Write (Encoding.UTF8.GetBytes (answer));
+			response.Close ();
+		}, null);
+
+		AdsController.Type = 0;
+		Play.Start (url);
+		Play.Click ("Main_TwoPlayer");
+		string shown = Play.Output (() => {
+			Play.Click ("Game_BackButton");
+			Host.Run (0.02f);
+		});
+		Assert.Contains (firstAd, shown);
 	}
 }
