@@ -29,6 +29,20 @@ public class AdTests
 		Assert.DoesNotContain ("Ad:", shown);
 	}
 
+	[Fact]
+	public void BannerAndNativeAdCallsDoNothing ()
+	{
+		Play.Start ();
+		Assert.Equal ("", Play.Output (() => {
+			AdsController.BannerGoster ();
+			AdsController.BannerGizle ();
+			AdsController.NativeAdGoster (NativeAdTemplate.Blue);
+			AdsController.NativeAdGizle ();
+			AdsController.ShowChartboostVideo ();
+			Host.Run (0.1f);
+		}));
+	}
+
 	// A listener on loopback stands in for the ad API.
 	[Theory]
 	[InlineData ("3", "Ad: AppLovin interstitial")]

@@ -47,10 +47,95 @@ public class GameTests
 	[Fact]
 	public void StartShowsOnlyTheMainScreen ()
 	{
+		Screen.width = 1080;
+		Screen.height = 1920;
 		Play.Start ();
-		Assert.True (O.Main.activeInHierarchy);
+		Screen.width = 768;
+		Screen.height = 1280;
+		Assert.True (O.Main.activeInHierarchy && O.MainBG.activeInHierarchy);
 		Assert.False (O.Options.activeInHierarchy);
 		Assert.False (O.Game.activeInHierarchy);
+		Assert.True (Options.Music && Options.SoundEffect && !Options.IceLevel && !Options.Endless && !Options.Wind);
+		Assert.Equal (1.5f, Time.timeScale);
+		Assert.Equal (0.9375f, Camera.main.rect.height);
+		float sun = O.MainSunStar.transform.rotation.eulerAngles.z;
+		Host.Run (1);
+		Assert.Equal (sun + 10, O.MainSunStar.transform.rotation.eulerAngles.z, 2);
+	}
+
+	[Fact]
+	public void CameraEasesTowardItsTargetAndChangesColor ()
+	{
+		Play.Start ();
+		Transform camera = Camera.main.transform;
+		camera.position = new Vector3 (0, 5, -10);
+		Host.Run (0.02f);
+		Assert.Equal (5.25f, camera.position.y, 4);
+		Assert.Equal (-10f, camera.position.z);
+		CameraFollow.Instance.ChangeColor (CameraColor.YELLOW);
+		Assert.Equal ((Color)new Color32 (252, 199, 0, 255), Camera.main.backgroundColor);
+	}
+
+	[Fact]
+	public void AnimationEventsPlayTheClickAndHide ()
+	{
+		Play.Start ();
+		Play.Click ("Main_TwoPlayer");
+		Assert.Contains ("Sound: Click", Play.Output (() => O.Ready.SendMessage ("PlayJump")));
+		O.Ready.SendMessage ("HideThis");
+		Assert.False (O.Ready.activeSelf);
+	}
+
+	[Fact]
+	public void LinksOpenTheirUrlsShareAndQuit ()
+	{
+		Play.Start ();
+		string opened = Play.Output (() => {
+			foreach (string link in new [] { "Main_MoreGames", "Main_RateUs", "Main_FacebookShare", "Main_TwitterShare", "Main_GeneralShareUS" }) {
+				Play.Click (link);
+			}
+		});
+		Assert.Contains ("OpenURL: market://search?q=pname:com.example.moregames", opened);
+		Assert.Contains ("OpenURL: market://search?q=pname:com.example.tapgame", opened);
+		Assert.Contains ("OpenURL: https://www.facebook.com/sharer/", opened);
+		Assert.Contains ("OpenURL: https://twitter.com/intent/tweet", opened);
+		Assert.Contains ("startActivity: android.content.Intent.createChooser(android.content.Intent {setAction(android.content.Intent.ACTION_SEND); setType(text/plain); putExtra(", opened);
+		Play.Click ("Main_Exit");
+		Assert.True (Host.Quitting);
+	}
+
+	[Fact]
+	public void RateAnswerIsSavedAndMainShows ()
+	{
+		Play.Start ();
+		Play.Click ("Main_Options");
+		Assert.Contains ("OpenURL: market://", Play.Output (() => Play.Click ("RateUS_Yes")));
+		Assert.True (O.Main.activeSelf);
+		Play.Click ("RateUS_Later");
+		Play.Start (newPrefs: false);
+		Assert.Equal ("later", DataIO.ReadDataStr ("rate"));
+	}
+
+	[Fact]
+	public void TestScenePushesWhileEHeldAndLogsUntilX ()
+	{
+		StaticClass.str2 = "str2 printed";
+		string log = Play.Output (() => Scene.Build (null, true));
+		Assert.Contains ("str2 printed", log);
+		Assert.Contains ("selam", log);
+		Assert.False (GameObject.Find ("Arm").GetComponent<Rigidbody2D> ().isKinematic);
+		Rigidbody2D left = GameObject.Find ("Leftbody").GetComponent<Rigidbody2D> ();
+		Host.Press (KeyCode.E);
+		Host.Run (0.1f);
+		Assert.Equal (40f, left.velocity.x);
+		Host.Release (KeyCode.E);
+		Host.Run (0.1f);
+		Assert.Equal (50f, left.velocity.x);
+
+		Host.Press (KeyCode.X);
+		Assert.DoesNotContain ("selam", Play.Output (() => Host.Run (3)));
+		Host.Press (KeyCode.Y);
+		Assert.Contains ("selam", Play.Output (() => Host.Run (0.02f)));
 	}
 
 	[Fact]
