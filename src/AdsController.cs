@@ -24,6 +24,7 @@ public class AdsController : MonoBehaviour
     private string nativeAdsIDBlue = "YOUR_ADMOB_NATIVE_BLUE_UNIT_ID";
 
     private InterstitialAd interstitialReklam;
+    private IEnumerator interstitialRoutine;
 
     /// <summary>
     /// Static, so it outlives scene reloads; Start resets it.
@@ -272,14 +273,20 @@ public class AdsController : MonoBehaviour
             return;
         }
 
-        // Created if missing so the IsLoaded checks in the coroutine have an object to ask.
-        if (instance.interstitialReklam == null)
+        // Created if missing, and requested again if not loaded (a failed load is not retried
+        // elsewhere), so the IsLoaded checks in the coroutine have an object to ask.
+        if (instance.interstitialReklam == null || !instance.interstitialReklam.IsLoaded())
         {
             instance.InterstitialReklamAl();
         }
 
-        instance.StopCoroutine(instance.InsterstitialCoroutine());
-        instance.StartCoroutine(instance.InsterstitialCoroutine());
+        // A show still waiting for its frame is replaced, so one call shows at most one ad.
+        if (instance.interstitialRoutine != null)
+        {
+            instance.StopCoroutine(instance.interstitialRoutine);
+        }
+        instance.interstitialRoutine = instance.InsterstitialCoroutine();
+        instance.StartCoroutine(instance.interstitialRoutine);
     }
 
     public static void NativeAdGoster(NativeAdTemplate template)

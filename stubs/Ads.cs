@@ -1,6 +1,7 @@
 // Stand-ins for the ad networks' SDKs (GoogleMobileAds, ChartboostSDK, AppLovin), not the SDKs:
 // no network; an interstitial is ready once loaded, cached or preloaded, until it is shown, and
-// showing prints which network showed it.
+// showing prints which network showed it. InterstitialAd.Offline, not the SDK's API, makes AdMob
+// loads fail.
 using System;
 using System.Collections.Generic;
 
@@ -52,7 +53,12 @@ namespace GoogleMobileAds.Api
 
 		public event EventHandler<EventArgs> OnAdClosed, OnAdOpening, OnAdLeavingApplication;
 
-		public void LoadAd (AdRequest request) => loaded = true;
+		/// <summary>
+		/// Not the SDK's API: while set, a load fails, as with no network.
+		/// </summary>
+		public static bool Offline;
+
+		public void LoadAd (AdRequest request) => loaded = !Offline;
 
 		public bool IsLoaded () => loaded;
 

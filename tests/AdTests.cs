@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
 
@@ -9,8 +10,11 @@ public class AdTests
 	[Fact]
 	public void BackButtonShowsAnInterstitialUnlessADSIsSet ()
 	{
+		// The load at start fails; the show asks again.
 		AdsController.Type = 0;
+		InterstitialAd.Offline = true;
 		Play.Start ();
+		InterstitialAd.Offline = false;
 		Play.Click ("Main_TwoPlayer");
 		string shown = Play.Output (() => {
 			Play.Click ("Game_BackButton");
