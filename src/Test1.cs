@@ -4,7 +4,7 @@ using UnityEngine;
 public class Test1 : MonoBehaviour
 {
     public GameObject Rightbody, Leftbody;
-    bool LeftWind;
+    bool LeftWind, running;
     IEnumerator cor;
     // Start is called before the first frame update
     void Start()
@@ -15,6 +15,7 @@ public class Test1 : MonoBehaviour
         // The same enumerator is kept so Y resumes and X stops one coroutine.
         cor = enu();
         StartCoroutine(cor);
+        running = true;
     }
 
     // Update is called once per frame
@@ -26,10 +27,17 @@ public class Test1 : MonoBehaviour
         }
         else if (Input.GetKeyUp(KeyCode.E))
             LeftWind = false;
-        if(Input.GetKeyDown(KeyCode.Y))
+        // Y starts the coroutine only while it is stopped, so one runner steps the enumerator.
+        if(Input.GetKeyDown(KeyCode.Y) && !running)
+        {
             StartCoroutine(cor);
+            running = true;
+        }
         if(Input.GetKeyDown(KeyCode.X))
+        {
             StopCoroutine(cor);
+            running = false;
+        }
 
     }
     private void FixedUpdate()
