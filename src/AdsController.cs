@@ -68,7 +68,7 @@ public class AdsController : MonoBehaviour
             return;
         }
 
-        SingletonComponent<ApiCall>.Instance.GetAdApi();
+        ApiCall.Instance.GetAdApi();
 
         ShowNativeAd = false;
 
@@ -313,12 +313,12 @@ public class AdsController : MonoBehaviour
         // blocks every branch.
         if (AdsController.Type == 1) // not to use applovin
         {
-            if (!SingletonComponent<Controller>.Instance.ADS && interstitialReklam.IsLoaded())
+            if (!Controller.Instance.ADS && interstitialReklam.IsLoaded())
             {
                 // AdMob reloads itself from the closed handler.
                 interstitialReklam.Show();
             }
-            else if (!SingletonComponent<Controller>.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
+            else if (!Controller.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
             {
                 // Re-cache straight after showing so the next call can find one.
                 ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
@@ -327,61 +327,61 @@ public class AdsController : MonoBehaviour
         }
         else if (AdsController.Type == 2) // not to use applovin change order
         {
-            if (!SingletonComponent<Controller>.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
+            if (!Controller.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
             {
                 ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
                 ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
             }
-            else if (!SingletonComponent<Controller>.Instance.ADS && interstitialReklam.IsLoaded())
+            else if (!Controller.Instance.ADS && interstitialReklam.IsLoaded())
             {
                 interstitialReklam.Show();
             }
         }
         else if (AdsController.Type == 3)
         {
-            if (!SingletonComponent<Controller>.Instance.ADS && AppLovin.HasPreloadedInterstitial())
+            if (!Controller.Instance.ADS && AppLovin.HasPreloadedInterstitial())
             {
                 // Preload the next AppLovin ad right after showing.
                 AppLovin.ShowInterstitial();
                 AppLovin.PreloadInterstitial();
             }
-            else if (!SingletonComponent<Controller>.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
+            else if (!Controller.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
             {
                 ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
                 ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
             }
-            else if (!SingletonComponent<Controller>.Instance.ADS && interstitialReklam.IsLoaded())
+            else if (!Controller.Instance.ADS && interstitialReklam.IsLoaded())
             {
                 interstitialReklam.Show();
             }
         }
         else if (AdsController.Type == 4) // applovin then admob
         {
-            if (!SingletonComponent<Controller>.Instance.ADS && AppLovin.HasPreloadedInterstitial())
+            if (!Controller.Instance.ADS && AppLovin.HasPreloadedInterstitial())
             {
                 AppLovin.ShowInterstitial();
                 AppLovin.PreloadInterstitial();
             }
-            else if (!SingletonComponent<Controller>.Instance.ADS && interstitialReklam.IsLoaded())
+            else if (!Controller.Instance.ADS && interstitialReklam.IsLoaded())
             {
                 interstitialReklam.Show();
             }
         }
         else if (AdsController.Type == 5) // chartboost then admob
         {
-            if (!SingletonComponent<Controller>.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
+            if (!Controller.Instance.ADS && ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.Default))
             {
                 ChartboostSDK.Chartboost.showInterstitial(ChartboostSDK.CBLocation.Default);
                 ChartboostSDK.Chartboost.cacheInterstitial(ChartboostSDK.CBLocation.Default);
             }
-            else if (!SingletonComponent<Controller>.Instance.ADS && interstitialReklam.IsLoaded())
+            else if (!Controller.Instance.ADS && interstitialReklam.IsLoaded())
             {
                 interstitialReklam.Show();
             }
         }
         else
         {
-            if (!SingletonComponent<Controller>.Instance.ADS && interstitialReklam.IsLoaded())
+            if (!Controller.Instance.ADS && interstitialReklam.IsLoaded())
             {
                 interstitialReklam.Show();
             }
@@ -401,11 +401,11 @@ public class AdsController : MonoBehaviour
         }
 
         // Nothing shows if the Controller ADS flag is set, even after waiting.
-        if (template == NativeAdTemplate.Yellow && !SingletonComponent<Controller>.Instance.ADS)
+        if (template == NativeAdTemplate.Yellow && !Controller.Instance.ADS)
         {
             nativeExpressAdViewYellow.Show();
         }
-        else if (template == NativeAdTemplate.Blue && !SingletonComponent<Controller>.Instance.ADS)
+        else if (template == NativeAdTemplate.Blue && !Controller.Instance.ADS)
         {
             nativeExpressAdViewBlue.Show();
         }

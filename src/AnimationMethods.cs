@@ -11,7 +11,7 @@ public class AnimationMethods : MonoBehaviour
 
     private void PlayJump()
     {
-        SingletonComponent<Controller>.Instance.PlayUI();
+        Controller.Instance.PlayUI();
     }
 
     private void HideThis()

@@ -50,17 +50,17 @@ public class BotController : SingletonComponent<BotController>
     private void Jump()
     {
         // Inputs are dropped while Controller's readyButton is false.
-        if (SingletonComponent<Controller>.Instance.readyButton)
+        if (Controller.Instance.readyButton)
         {
-            SingletonComponent<Controller>.Instance.LeftPress();
+            Controller.Instance.LeftPress();
         }
     }
 
     private void Sit()
     {
-        if (SingletonComponent<Controller>.Instance.readyButton)
+        if (Controller.Instance.readyButton)
         {
-            SingletonComponent<Controller>.Instance.LeftRelease();
+            Controller.Instance.LeftRelease();
         }
     }
 

@@ -9,9 +9,9 @@ public class LeftHead : MonoBehaviour
     void OnCollisionEnter2D(Collision2D col) { 
         if (col.gameObject.tag == "Ground")
         {
-            if (SingletonComponent<Controller>.Instance.readyGame)
-                Instantiate(SingletonComponent<Objects>.Instance.HeadStar, gameObject.GetComponent<Transform>().position, Quaternion.identity);
-            SingletonComponent<Controller>.Instance.RightScores();
+            if (Controller.Instance.readyGame)
+                Instantiate(Objects.Instance.HeadStar, gameObject.GetComponent<Transform>().position, Quaternion.identity);
+            Controller.Instance.RightScores();
         }
     }
 }

@@ -8,10 +8,10 @@ public class RightHead : MonoBehaviour
         // readyGame is set.
         if (col.gameObject.tag == "Ground")
         {
-            if(SingletonComponent<Controller>.Instance.readyGame)
-                Instantiate(SingletonComponent<Objects>.Instance.HeadStar, gameObject.GetComponent<Transform>().position, Quaternion.identity);
+            if(Controller.Instance.readyGame)
+                Instantiate(Objects.Instance.HeadStar, gameObject.GetComponent<Transform>().position, Quaternion.identity);
 
-            SingletonComponent<Controller>.Instance.LeftScores();
+            Controller.Instance.LeftScores();
         }
     }
 }
