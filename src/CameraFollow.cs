@@ -49,8 +49,8 @@ public class CameraFollow : SingletonComponent<CameraFollow> {
     {
         // Viewport height is the aspect ratio relative to 768×1280; 1080×1920 gives 1.406 / 1.5 =
         // 0.9375.
-        float tx = (float)Screen.width / 768f;
-        float ty = (float)Screen.height / 1280f;
+        float tx = Screen.width / 768f;
+        float ty = Screen.height / 1280f;
         Camera.main.rect = new Rect(0, 0, 1, tx / ty);
     }
 

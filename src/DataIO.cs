@@ -55,16 +55,12 @@ public class DataIO  {
 	/// </summary>
 	public static void DataSave()
 	{
-		int value;
 		foreach(string key in DataInt.Keys){
-			value = DataInt[key];
-			PlayerPrefs.SetInt(key,value);
+			PlayerPrefs.SetInt(key,DataInt[key]);
 		}
 		
-		string str;
 		foreach(string key in DataStr.Keys){
-			str = DataStr[key];
-			PlayerPrefs.SetString(key,str);
+			PlayerPrefs.SetString(key,DataStr[key]);
 		}
 		
 		PlayerPrefs.Save();
