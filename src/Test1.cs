@@ -5,7 +5,7 @@ public class Test1 : MonoBehaviour
 {
     public GameObject Rightbody, Leftbody;
     bool LeftWind, running;
-    IEnumerator cor;
+    IEnumerator logRoutine;
     // Start is called before the first frame update
     void Start()
     {
@@ -13,8 +13,8 @@ public class Test1 : MonoBehaviour
         // A time scale of 1.5 runs physics and WaitForSeconds 1.5 times faster than real time.
         Time.timeScale = 1.5f;
         // The same enumerator is kept so Y resumes and X stops one coroutine.
-        cor = enu();
-        StartCoroutine(cor);
+        logRoutine = LogLoop();
+        StartCoroutine(logRoutine);
         running = true;
     }
 
@@ -30,12 +30,12 @@ public class Test1 : MonoBehaviour
         // Y starts the coroutine only while it is stopped, so one runner steps the enumerator.
         if(Input.GetKeyDown(KeyCode.Y) && !running)
         {
-            StartCoroutine(cor);
+            StartCoroutine(logRoutine);
             running = true;
         }
         if(Input.GetKeyDown(KeyCode.X))
         {
-            StopCoroutine(cor);
+            StopCoroutine(logRoutine);
             running = false;
         }
 
@@ -50,7 +50,7 @@ public class Test1 : MonoBehaviour
         }
         
     }
-    IEnumerator enu() {
+    IEnumerator LogLoop() {
         while (true) {
             print("selam");
             // The wait is in scaled time, so this logs about every 0.67 real seconds.
